@@ -48,6 +48,7 @@ namespace garrerio
         private ToolStripMenuItem toolStripMenuItem2;
         private ToolStripMenuItem toolStripMenuItem1;
         private ToolStripMenuItem FileToolStripMenuItem;
+        private ToolStripMenuItem ImportToolStripMenuItem;
         private ToolStripMenuItem ExportToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem SaveToolStripMenuItem;
@@ -90,6 +91,7 @@ namespace garrerio
             this.FileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SaveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.ImportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ExportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.設定SToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.メールボックスの場所BToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -135,6 +137,7 @@ namespace garrerio
             this.FileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.SaveToolStripMenuItem,
             this.toolStripSeparator3,
+            this.ImportToolStripMenuItem,
             this.ExportToolStripMenuItem});
             this.FileToolStripMenuItem.Name = "FileToolStripMenuItem";
             this.FileToolStripMenuItem.Size = new System.Drawing.Size(66, 20);
@@ -154,6 +157,13 @@ namespace garrerio
             // 
             this.toolStripSeparator3.Name = "toolStripSeparator3";
             this.toolStripSeparator3.Size = new System.Drawing.Size(176, 6);
+            // 
+            // ImportToolStripMenuItem
+            // 
+            this.ImportToolStripMenuItem.Name = "ImportToolStripMenuItem";
+            this.ImportToolStripMenuItem.Size = new System.Drawing.Size(179, 22);
+            this.ImportToolStripMenuItem.Text = "インポート(&I)...";
+            this.ImportToolStripMenuItem.Click += new System.EventHandler(this.ImportToolStripMenuItem_Click);
             // 
             // ExportToolStripMenuItem
             // 
@@ -726,12 +736,12 @@ namespace garrerio
             DialogResult result;
             string usersFilePath = NorviTra.GetUserProfileFilePath();
 
-            if (m_bUsetModified) {
-                if (string.IsNullOrEmpty(usersFilePath)) {
-                    MessageBox.Show("「基本情報の設定」で、必要な情報が設定してから実行してください。");
-                    return;
-                }
+            if (string.IsNullOrEmpty(usersFilePath)) {
+                MessageBox.Show("「基本情報の設定」で、必要な情報が設定してから実行してください。");
+                return;
+            }
 
+            if (m_bUsetModified) {
                 // 利用プロファイル情報ファイル保存処理
                 result = MessageBox.Show(string.Format(
                     "{0} への変更を保存しますか？", m_userProfileFileName), "確認", MessageBoxButtons.YesNoCancel);
@@ -760,6 +770,9 @@ namespace garrerio
             if (dlg.ShowDialog() != DialogResult.OK) {
                 return;
             }
+
+            // 選択されたファイルを users.csv にコピーする
+            File.Copy(dlg.FileName, usersFilePath, true);
 
             // 変更フラグをリセットする
             m_bUsetModified = false;
