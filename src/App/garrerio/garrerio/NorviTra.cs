@@ -50,11 +50,17 @@ namespace garrerio
             return text;
         }
 
+        // license.inf のパス
+        private static string GetLicenseInfoFilePath()
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Form1.m_licenseInfoFileName);
+        }
+
         // license.inf を読み込む { 会社名, ライセンスID }
         public static string[] ReadLicenseInfo()
         {
             string[] info = new string[] { "", "" };
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Form1.m_licenseInfoFileName);
+            string path = GetLicenseInfoFilePath();
             if (!File.Exists(path))
                 return info;
             string[] lines = File.ReadAllLines(path, Encoding.UTF8);
@@ -67,8 +73,7 @@ namespace garrerio
         // license.inf に書き込む
         public static void WriteLicenseInfo(string comname, string licenseid)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Form1.m_licenseInfoFileName);
-            File.WriteAllLines(path, new string[] { comname, licenseid }, Encoding.UTF8);
+            File.WriteAllLines(GetLicenseInfoFilePath(), new string[] { comname, licenseid }, Encoding.UTF8);
         }
 
         // mbxpaths.inf のパス
