@@ -42,6 +42,8 @@ namespace garrerio.Tests
         public void OkStoresTheFolderLicenseAndRegistersTheFolderOnce()
         {
             string other = Ui.MailBox("x1,x2,鈴木,suzuki@example.jp,pw,s,sp,c3,a3\r\n");
+            // 登録済みのパスに含まれるだけのフォルダも登録する
+            File.WriteAllLines(s_mbxPaths, new[] { other + "-old" });
             Ui.Run(Ui.MailBox(""), ui => {
                 for (int i = 0; i < 2; i++) {
                     ui.Answer(f => {
@@ -57,7 +59,22 @@ namespace garrerio.Tests
                 Assert.Equal("鈴木", ui.Grid.Rows[0].Cells[2].Value);
             });
             Assert.Equal(new[] { "ノルビ商事", "L-1" }, File.ReadAllLines(s_license));
-            Assert.Equal(new[] { other }, File.ReadAllLines(s_mbxPaths));
+            Assert.Equal(new[] { other + "-old", other }, File.ReadAllLines(s_mbxPaths));
+        }
+
+        [Fact]
+        public void OkWithTheSameFolderKeepsTheUnsavedUsers()
+        {
+            Ui.Run(Ui.MailBox("u1,r1,山田,yamada@example.jp,pw,s,sp,,\r\n"), ui => {
+                ui.Grid.CurrentCell = ui.Grid.Rows[0].Cells[2];
+                ui.Grid.BeginEdit(true);
+                ui.Grid.EditingControl.Text = "山田太郎";
+                ui.Answer(Ui.Press("OK"));
+                ui.Click("設定", "基本情報の設定");
+                Assert.Equal("山田太郎", ui.Grid.Rows[0].Cells[2].Value);
+                Assert.True(ui.Main.m_bUsetModified);
+                Assert.EndsWith(" *", ui.Main.Text);
+            });
         }
 
         [Fact]

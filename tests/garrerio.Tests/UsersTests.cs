@@ -118,6 +118,19 @@ namespace garrerio.Tests
         }
 
         [Fact]
+        public void ImportAsksToSaveACellBeingEdited()
+        {
+            Ui.Run(Ui.MailBox(c_users), ui => {
+                ui.Grid.CurrentCell = ui.Grid.Rows[1].Cells[2];
+                ui.Grid.BeginEdit(true);
+                ui.Grid.EditingControl.Text = "佐藤花子";
+                ui.Answer(Ui.Result(DialogResult.Cancel));
+                ui.Click("ファイル", "インポート");
+                Assert.Equal("users.csv への変更を保存しますか？", ui.Messages.Single());
+            });
+        }
+
+        [Fact]
         public void ImportWithoutAdminFolderSaysToSetBasicInfo()
         {
             Ui.Run(Ui.MailBox(null), ui => {
@@ -140,6 +153,20 @@ namespace garrerio.Tests
                 Assert.Equal("users.csv への変更を保存しますか？", ui.Messages.Single());
             });
             Assert.StartsWith("u2,r2," + saved + ",", File.ReadAllLines(UsersCsv(mbx))[1]);
+        }
+
+        [Fact]
+        public void ClosingWhileACellIsBeingEditedAsksToo()
+        {
+            string mbx = Ui.MailBox(c_users);
+            Ui.Run(mbx, ui => {
+                ui.Grid.CurrentCell = ui.Grid.Rows[1].Cells[2];
+                ui.Grid.BeginEdit(true);
+                ui.Grid.EditingControl.Text = "佐藤花子";
+                ui.Answer(Ui.Result(DialogResult.Yes));
+                ui.Main.Close();
+            });
+            Assert.StartsWith("u2,r2,佐藤花子,", File.ReadAllLines(UsersCsv(mbx))[1]);
         }
 
         private static DataTable NineColumns()

@@ -389,6 +389,9 @@ namespace garrerio
             // ユーザデータを保存する
             string usersFilePath = NorviTra.GetUserProfileFilePath();
 
+            // 編集中のセルの値を確定させる
+            dataGridView1.CurrentCell = null;
+
             if (m_bUsetModified) {
                 if (string.IsNullOrEmpty(usersFilePath)) {
                     MessageBox.Show("「基本情報の設定」で必要な情報が設定されていないか、または" +
@@ -618,6 +621,12 @@ namespace garrerio
             if (dResult != DialogResult.OK)
                 return;
 
+            // 編集中のセルの値を確定させる
+            dataGridView1.CurrentCell = null;
+
+            // 同じメールフォルダのままなら、編集中の利用者情報は読み込み直さない
+            bool bKeepUset = m_bUsetModified && Properties.Settings.Default.m_mailBoxFolderPath == dlg.m_folderPath;
+
             // 前にセットされたメールフォルダから変更がある場合はその利用プロファイル
             // 情報ファイル保存する
             if (m_bUsetModified &&
@@ -653,7 +662,7 @@ namespace garrerio
 
             // 新フォルダに利用者プロファイル用のCSVファイルが存在していたら読み込んで表示する
             string usersFilePath = NorviTra.GetUserProfileFilePath();
-            if (!string.IsNullOrEmpty(usersFilePath) && File.Exists(usersFilePath)) {
+            if (!bKeepUset && !string.IsNullOrEmpty(usersFilePath) && File.Exists(usersFilePath)) {
                 m_bUsetModified = false;
                 m_uset = new Uset();
                 MakeUserDataGrid();
@@ -685,7 +694,7 @@ namespace garrerio
                     strList += mbxPathsInfoList[j] + "\r\n";
                 }
             }
-            if (strList.IndexOf(folderPath, StringComparison.CurrentCultureIgnoreCase) != -1) {
+            if (("\r\n" + strList + "\r\n").IndexOf("\r\n" + folderPath + "\r\n", StringComparison.CurrentCultureIgnoreCase) != -1) {
                 return;     // 既に含まれているのでリターン
             }
 
@@ -740,6 +749,9 @@ namespace garrerio
                 MessageBox.Show("「基本情報の設定」で、必要な情報が設定してから実行してください。");
                 return;
             }
+
+            // 編集中のセルの値を確定させる
+            dataGridView1.CurrentCell = null;
 
             if (m_bUsetModified) {
                 // 利用プロファイル情報ファイル保存処理
