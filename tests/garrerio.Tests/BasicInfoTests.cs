@@ -66,9 +66,7 @@ namespace garrerio.Tests
         public void OkWithTheSameFolderKeepsTheUnsavedUsers()
         {
             Ui.Run(Ui.MailBox("u1,r1,山田,yamada@example.jp,pw,s,sp,,\r\n"), ui => {
-                ui.Grid.CurrentCell = ui.Grid.Rows[0].Cells[2];
-                ui.Grid.BeginEdit(true);
-                ui.Grid.EditingControl.Text = "山田太郎";
+                ui.TypeIntoCell(0, 2, "山田太郎");
                 ui.Answer(Ui.Press("OK"));
                 ui.Click("設定", "基本情報の設定");
                 Assert.Equal("山田太郎", ui.Grid.Rows[0].Cells[2].Value);

@@ -108,6 +108,14 @@ namespace garrerio.Tests
             get { return Main.Controls.OfType<DataGridView>().First(); }
         }
 
+        // セルを編集中にして文字を入れる(値はまだ確定させない)
+        public void TypeIntoCell(int row, int column, string text)
+        {
+            Grid.CurrentCell = Grid.Rows[row].Cells[column];
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = text;
+        }
+
         private void OnTick()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) {

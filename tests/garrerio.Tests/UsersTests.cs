@@ -121,9 +121,7 @@ namespace garrerio.Tests
         public void ImportAsksToSaveACellBeingEdited()
         {
             Ui.Run(Ui.MailBox(c_users), ui => {
-                ui.Grid.CurrentCell = ui.Grid.Rows[1].Cells[2];
-                ui.Grid.BeginEdit(true);
-                ui.Grid.EditingControl.Text = "佐藤花子";
+                ui.TypeIntoCell(1, 2, "佐藤花子");
                 ui.Answer(Ui.Result(DialogResult.Cancel));
                 ui.Click("ファイル", "インポート");
                 Assert.Equal("users.csv への変更を保存しますか？", ui.Messages.Single());
@@ -160,9 +158,7 @@ namespace garrerio.Tests
         {
             string mbx = Ui.MailBox(c_users);
             Ui.Run(mbx, ui => {
-                ui.Grid.CurrentCell = ui.Grid.Rows[1].Cells[2];
-                ui.Grid.BeginEdit(true);
-                ui.Grid.EditingControl.Text = "佐藤花子";
+                ui.TypeIntoCell(1, 2, "佐藤花子");
                 ui.Answer(Ui.Result(DialogResult.Yes));
                 ui.Main.Close();
             });
