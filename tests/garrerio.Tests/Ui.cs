@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -26,6 +27,10 @@ namespace garrerio.Tests
         {
             if (Directory.Exists(s_root))
                 Directory.Delete(s_root, true);
+            // 前の実行が残した user.config によらず、設定の既定値から始める
+            foreach (SettingsProperty property in Properties.Settings.Default.Properties)
+                Properties.Settings.Default[property.Name] = new SettingsPropertyValue(property).PropertyValue;
+            Properties.Settings.Default.Save();
         }
 
         // 表示されたメッセージボックスの本文
