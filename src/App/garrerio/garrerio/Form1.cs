@@ -45,8 +45,8 @@ namespace garrerio
         private ToolStripMenuItem 共通設定2EToolStripMenuItem;
         private ToolStripMenuItem 共通設定3FToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem toolStripMenuItem2;
-        private ToolStripMenuItem toolStripMenuItem1;
+        private ToolStripMenuItem アカウント設定2TToolStripMenuItem;
+        private ToolStripMenuItem アカウント設定3UToolStripMenuItem;
         private ToolStripMenuItem FileToolStripMenuItem;
         private ToolStripMenuItem ImportToolStripMenuItem;
         private ToolStripMenuItem ExportToolStripMenuItem;
@@ -54,7 +54,7 @@ namespace garrerio
         private ToolStripMenuItem SaveToolStripMenuItem;
         private ToolStripMenuItem ヘルプHToolStripMenuItem;
         private ToolStripMenuItem versionToolStripMenuItem;
-        private ToolStripMenuItem onlineHelp_toolStripMenuItem3;
+        private ToolStripMenuItem onlineHelpToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator4;
 
         private Uset m_uset;                // 利用者プロファイルオブジェクト
@@ -101,11 +101,11 @@ namespace garrerio
             this.共通設定3FToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.アカウント設定AToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.アカウント設定2TToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.アカウント設定3UToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ヘルプHToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.versionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.onlineHelp_toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.onlineHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.menuStrip1.SuspendLayout();
@@ -182,8 +182,8 @@ namespace garrerio
             this.共通設定3FToolStripMenuItem,
             this.toolStripSeparator2,
             this.アカウント設定AToolStripMenuItem,
-            this.toolStripMenuItem2,
-            this.toolStripMenuItem1});
+            this.アカウント設定2TToolStripMenuItem,
+            this.アカウント設定3UToolStripMenuItem});
             this.設定SToolStripMenuItem.Name = "設定SToolStripMenuItem";
             this.設定SToolStripMenuItem.Size = new System.Drawing.Size(56, 20);
             this.設定SToolStripMenuItem.Text = "設定(&S)";
@@ -233,24 +233,24 @@ namespace garrerio
             this.アカウント設定AToolStripMenuItem.Text = "アカウント設定1(&S)...";
             this.アカウント設定AToolStripMenuItem.Click += new System.EventHandler(this.OnClick_SetAccount);
             // 
-            // toolStripMenuItem2
+            // アカウント設定2TToolStripMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(174, 22);
-            this.toolStripMenuItem2.Text = "アカウント設定2(&T)...";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.OnClick_SetAccount2);
+            this.アカウント設定2TToolStripMenuItem.Name = "アカウント設定2TToolStripMenuItem";
+            this.アカウント設定2TToolStripMenuItem.Size = new System.Drawing.Size(174, 22);
+            this.アカウント設定2TToolStripMenuItem.Text = "アカウント設定2(&T)...";
+            this.アカウント設定2TToolStripMenuItem.Click += new System.EventHandler(this.OnClick_SetAccount2);
             // 
-            // toolStripMenuItem1
+            // アカウント設定3UToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(174, 22);
-            this.toolStripMenuItem1.Text = "アカウント設定3(&U)...";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.OnClick_SetAccount3);
+            this.アカウント設定3UToolStripMenuItem.Name = "アカウント設定3UToolStripMenuItem";
+            this.アカウント設定3UToolStripMenuItem.Size = new System.Drawing.Size(174, 22);
+            this.アカウント設定3UToolStripMenuItem.Text = "アカウント設定3(&U)...";
+            this.アカウント設定3UToolStripMenuItem.Click += new System.EventHandler(this.OnClick_SetAccount3);
             // 
             // ヘルプHToolStripMenuItem
             // 
             this.ヘルプHToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.onlineHelp_toolStripMenuItem3,
+            this.onlineHelpToolStripMenuItem,
             this.toolStripSeparator4,
             this.versionToolStripMenuItem});
             this.ヘルプHToolStripMenuItem.Name = "ヘルプHToolStripMenuItem";
@@ -264,12 +264,12 @@ namespace garrerio
             this.versionToolStripMenuItem.Text = "バージョン情報(&A)...";
             this.versionToolStripMenuItem.Click += new System.EventHandler(this.OnClick_versionInfo);
             // 
-            // onlineHelp_toolStripMenuItem3
+            // onlineHelpToolStripMenuItem
             // 
-            this.onlineHelp_toolStripMenuItem3.Name = "onlineHelp_toolStripMenuItem3";
-            this.onlineHelp_toolStripMenuItem3.Size = new System.Drawing.Size(165, 22);
-            this.onlineHelp_toolStripMenuItem3.Text = "オンラインヘルプ(&O)...";
-            this.onlineHelp_toolStripMenuItem3.Click += new System.EventHandler(this.OnClick_OnlineHelp);
+            this.onlineHelpToolStripMenuItem.Name = "onlineHelpToolStripMenuItem";
+            this.onlineHelpToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
+            this.onlineHelpToolStripMenuItem.Text = "オンラインヘルプ(&O)...";
+            this.onlineHelpToolStripMenuItem.Click += new System.EventHandler(this.OnClick_OnlineHelp);
             // 
             // dataGridView1
             // 
