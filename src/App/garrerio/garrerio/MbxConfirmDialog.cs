@@ -58,7 +58,7 @@ namespace garrerio
 			ok.TabIndex = 2;
 			ok.Text = "OK";
 			ok.UseVisualStyleBackColor = true;
-			ok.Click += new EventHandler(this.Onclick_OK);
+			ok.Click += new EventHandler(this.OnClick_OK);
 			//
 			// cancel
 			//
@@ -96,7 +96,7 @@ namespace garrerio
 			InitializeComponent();
 		}
 
-		private void Onclick_OK(System.Object sender, System.EventArgs e)
+		private void OnClick_OK(System.Object sender, System.EventArgs e)
 		{
 			m_paths = paths.Text;
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
