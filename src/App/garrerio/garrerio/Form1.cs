@@ -672,8 +672,7 @@ namespace garrerio
             }
 
             // 選択されたメールボックスフォルダを mbxpaths.inf に追加する
-            string folderPath = dlg.m_folderPath;
-            folderPath = folderPath.TrimEnd('\\');
+            string folderPath = dlg.m_folderPath.TrimEnd('\\');
 
             string[] mbxPathsInfoList = NorviTra.ReadMbxPathsInfo();       // i番（0～）メールデータベースフォルダ配列
             int j;
